@@ -10,13 +10,13 @@ namespace ZalleDor
         double f160l = 1.800, f160u = 2.000;
         private List<string> c160 = new List<string>();
 
-        double f80l = 3.600, f80u = 4.000;
+        double f80l = 3.500, f80u = 4.000;
         private List<string> c80 = new List<string>();
 
         double f40l = 7.000, f40u = 7.300;
         private List<string> c40 = new List<string>();
 
-        double f30l = 10.000, f30u = 10.150;
+        double f30l = 10.100, f30u = 10.150;
         private List<string> c30 = new List<string>();
 
         double f20l = 14.000, f20u = 14.350;
