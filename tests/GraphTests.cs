@@ -54,9 +54,10 @@ public class GraphTests
                 writer.Write("login: Hello N0CALL\r\n");
                 foreach (string spot in new[] { "14025.0  K1ABC", "14074.0  K2XYZ", "14030.0  K1ABC", "7010.0  K3DEF", "3525.0  K4GHI" })
                     writer.Write("DX de W1AW:  " + spot + "  CW  " + time + "Z\r\n");
-                for (int i = 0; i < 200 && !Counts(form).Contains("20:2"); i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                string expected = "160:0 80:1 40:1 30:0 20:2 17:0 15:0 12:0 10:0";
+                for (int i = 0; i < 200 && Counts(form) != expected; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+                Assert.Equal(expected, Counts(form));
             }
-            Assert.Equal("160:0 80:1 40:1 30:0 20:2 17:0 15:0 12:0 10:0", Counts(form));
         }
         cluster.Stop();
     }
