@@ -20,9 +20,10 @@ namespace ZalleDor
             MainWorker.userPathSettings = Path.GetFullPath(settings["SettingsPath"]);
             WatchList.OpenWatchListFile();
             LoTWUsers.OpenLoTWUsersFile();
-            MainWorker.telnetWorker.Connect(settings["ClusterHost"], int.Parse(settings["ClusterPort"]), settings["Callsign"]);
             Application.EnableVisualStyles();
-            Application.Run(new frmDXSpotsGraph());
+            var form = new frmDXSpotsGraph();
+            MainWorker.telnetWorker.Connect(settings["ClusterHost"], int.Parse(settings["ClusterPort"]), settings["Callsign"]);
+            Application.Run(form);
         }
     }
 }

@@ -19,9 +19,16 @@ namespace ZalleDor
             subscribers += callback;
         }
 
+        public void Unsubscribe(UpdateLogCallback callback)
+        {
+            subscribers -= callback;
+        }
+
         /// <summary>Connects and reads the cluster's lines on a background thread.</summary>
         public void Connect(string host, int port, string callsign)
         {
+            // Errors are shown on the caller's UI thread: a box from this thread can crash Mono's drawing.
+            var ui = SynchronizationContext.Current ?? new SynchronizationContext();
             new Thread(() =>
             {
                 try
@@ -41,7 +48,7 @@ namespace ZalleDor
                 }
                 catch (Exception error)
                 {
-                    MessageBox.Show(error.Message, "DX Cluster", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    ui.Post(_ => MessageBox.Show(error.Message, "DX Cluster", MessageBoxButtons.OK, MessageBoxIcon.Asterisk), null);
                 }
             }) { IsBackground = true }.Start();
         }

@@ -61,6 +61,7 @@ namespace ZalleDor
             this.Name = "frmDXSpotsGraph";
             this.Text = "DX Spots Graph";
             this.Load += new System.EventHandler(this.frmDXSpotsGraph_Load);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmDXSpotsGraph_FormClosed);
             this.ResizeBegin += new System.EventHandler(this.frmDXSpotsGraph_ResizeBegin);
             this.ResizeEnd += new System.EventHandler(this.frmDXSpotsGraph_ResizeEnd);
             ((System.ComponentModel.ISupportInitialize)(this.chart1)).EndInit();

@@ -47,6 +47,10 @@ namespace ZalleDor
 
             MainWorker.telnetWorker.Subscribe(new clsTelnet.UpdateLogCallback(this.TCPDataHasArrived));
         }
+        private void frmDXSpotsGraph_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            MainWorker.telnetWorker.Unsubscribe(new clsTelnet.UpdateLogCallback(this.TCPDataHasArrived));
+        }
         private void chart1_Click(object sender, EventArgs e)
         {
 

@@ -58,6 +58,9 @@ public class GraphTests
                 for (int i = 0; i < 200 && Counts(form) != expected; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
                 Assert.Equal(expected, Counts(form));
             }
+            form.Close();
+            var subscribers = (Delegate)typeof(clsTelnet).GetField("subscribers", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(MainWorker.telnetWorker);
+            Assert.DoesNotContain(form, subscribers?.GetInvocationList().Select(d => d.Target) ?? new object[0]);
         }
         cluster.Stop();
     }
