@@ -13,9 +13,7 @@ namespace ZalleDor
         private static readonly Dictionary<Control, Font> designFont = new Dictionary<Control, Font>();
 
         /// <summary>Records the design size with each control's bounds and font, then lays the controls out.</summary>
-        /// <param name="left">Where to place the form; 0, 0 leaves it where it opens</param>
-        /// <param name="settingsName">Name to save the form's place under; "" saves nothing</param>
-        /// <param name="restoreSaved">Reopens the form at its saved place</param>
+        /// <remarks>The place and saving arguments (left, top, settingsName, restoreSaved) go unused: the form stays where it opens.</remarks>
         public static void Resize(Form form, int left, int top, int width, int height, bool resizeControls, bool resizeFonts, string settingsName, bool restoreSaved)
         {
             designSize[form] = new Size(width, height);
@@ -32,7 +30,7 @@ namespace ZalleDor
             sizeAtResizeBegin[form] = form.ClientSize;
         }
 
-        /// <param name="savePlace">Saves the form's place and size</param>
+        /// <param name="savePlace">Unused: nothing is saved</param>
         /// <param name="onlyWhenSizeChanged">Leaves the layout alone when the form was only moved</param>
         public static void UserManualResizeEnd(Form form, bool resizeControls, bool resizeFonts, bool savePlace, bool onlyWhenSizeChanged)
         {
