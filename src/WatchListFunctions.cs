@@ -33,16 +33,15 @@ namespace ZalleDor
                 WatchListRecords.WatchlistRecords.Clear();
                 if (ApplicationPath.FileExists(fileName))
                 {
-                    List<string> Aborted = FileFunctions.ReadAsciiFile(fileName, true);
-                    foreach (var str in Aborted)
+                    foreach (var str in FileFunctions.ReadAsciiFile(fileName, true))
                     {
-                        VariablesWatchListRecords _temp = new VariablesWatchListRecords();
+                        VariablesWatchListRecords _record = new VariablesWatchListRecords();
                         List<string> vars = StringFunctions.ParseCommaDelimitedData(str);
                         // Each line needs at least two comma fields; a shorter line throws, the
                         // error box is shown and loading stops with the lines read so far kept.
-                        _temp.Call = vars[0];
-                        _temp.Description = vars[1];
-                        WatchListRecords.WatchlistRecords.Add(_temp);
+                        _record.Call = vars[0];
+                        _record.Description = vars[1];
+                        WatchListRecords.WatchlistRecords.Add(_record);
                     }
                 }
             }
