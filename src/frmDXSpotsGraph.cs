@@ -88,12 +88,12 @@ namespace ZalleDor
                 // A spot whose frequency string does not parse is skipped.
                 if (double.TryParse(DXFiltering.Frequency[counter], out myFreq))
                 {
-                    var tmFrequency = dtNow - DXFiltering.datetime[counter];
+                    var spotAge = dtNow - DXFiltering.datetime[counter];
                     // Age is counted in whole minutes with seconds dropped, so "< 41" keeps
                     // reports up to 40 min 59 s old; for example, 1 day 0 h 3 min gives 1443 and
                     // is left out. A report timestamped after dtNow gives a negative age and is
                     // counted.
-                    if ((tmFrequency.Minutes + ((tmFrequency.Hours * 60) + (tmFrequency.Days * 24 * 60))) < 41)
+                    if ((spotAge.Minutes + ((spotAge.Hours * 60) + (spotAge.Days * 24 * 60))) < 41)
                     {
                         // Both band bounds are inclusive. A callsign is counted once per band, and
                         // a station spotted on two bands counts in both.
@@ -144,12 +144,12 @@ namespace ZalleDor
             string[] bands = { "160", "80", "40", "30", "20", "17", "15", "12", "10" };
             int[] recCount = { c160.Count, c80.Count, c40.Count, c30.Count, c20.Count, c17.Count, c15.Count, c12.Count, c10.Count };
 
-            Series SeriesDay = chart1.Series.Add("Totals");
-            SeriesDay.IsVisibleInLegend = false;
-            SeriesDay.IsValueShownAsLabel = true;
+            Series seriesTotals = chart1.Series.Add("Totals");
+            seriesTotals.IsVisibleInLegend = false;
+            seriesTotals.IsValueShownAsLabel = true;
             for (int x = 0; x < bands.Length; x++)
             {
-                chart1.Series["Totals"].Points.AddXY(bands[x], recCount[x]);
+                seriesTotals.Points.AddXY(bands[x], recCount[x]);
             }
             chart1.ChartAreas[0].RecalculateAxesScale();
         }
