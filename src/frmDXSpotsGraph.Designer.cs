@@ -21,7 +21,7 @@ namespace ZalleDor
             System.Windows.Forms.DataVisualization.Charting.Series series1 = new System.Windows.Forms.DataVisualization.Charting.Series();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmDXSpotsGraph));
             this.chart1 = new System.Windows.Forms.DataVisualization.Charting.Chart();
-            this.tmrStartThread = new System.Windows.Forms.Timer(this.components);
+            this.tmrRedraw = new System.Windows.Forms.Timer(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.chart1)).BeginInit();
             this.SuspendLayout();
             // 
@@ -45,10 +45,10 @@ namespace ZalleDor
             this.chart1.Text = "chart1";
             this.chart1.Click += new System.EventHandler(this.chart1_Click);
             // 
-            // tmrStartThread
+            // tmrRedraw
             // 
-            this.tmrStartThread.Interval = 300;
-            this.tmrStartThread.Tick += new System.EventHandler(this.tmrStartThread_Tick);
+            this.tmrRedraw.Interval = 300;
+            this.tmrRedraw.Tick += new System.EventHandler(this.tmrRedraw_Tick);
             // 
             // frmDXSpotsGraph
             // 
@@ -69,6 +69,6 @@ namespace ZalleDor
         }
 
         private System.Windows.Forms.DataVisualization.Charting.Chart chart1;
-        private System.Windows.Forms.Timer tmrStartThread;
+        private System.Windows.Forms.Timer tmrRedraw;
     }
 }

@@ -163,18 +163,18 @@ namespace ZalleDor
                     // This only arms the timer, so the redraw runs later on the UI thread. Reports
                     // arriving before the 300 ms tick leave it enabled, which gives a single
                     // redraw.
-                    FormFunctions.SetTimerEnableSafe(this, tmrStartThread, true);
+                    FormFunctions.SetTimerEnableSafe(this, tmrRedraw, true);
                 }
             }
             catch { }
         }
 
-        private void tmrStartThread_Tick(object sender, EventArgs e)
+        private void tmrRedraw_Tick(object sender, EventArgs e)
         {
             // While the CW buffer is busy, the timer stays enabled and tries again on each tick.
             if (!CW.processingCWBuffer)
             {
-                FormFunctions.SetTimerEnableSafe(this, tmrStartThread, false);
+                FormFunctions.SetTimerEnableSafe(this, tmrRedraw, false);
                 DrawBandActivityGraph();
             }
         }

@@ -78,10 +78,10 @@ public class GraphTests
             Add("A2", "14.200", TimeSpan.Zero);
             Add("A2", "7.000", TimeSpan.Zero);
             CW.processingCWBuffer = true;
-            Call(form, "tmrStartThread_Tick");
+            Call(form, "tmrRedraw_Tick");
             Assert.Equal("160:0 80:0 40:0 30:0 20:0 17:0 15:0 12:0 10:0", Counts(form));
             CW.processingCWBuffer = false;
-            Call(form, "tmrStartThread_Tick");
+            Call(form, "tmrRedraw_Tick");
             Assert.Equal("160:0 80:0 40:1 30:0 20:2 17:0 15:0 12:0 10:0", Counts(form));
         }
     }
